@@ -186,12 +186,6 @@ public class PlayerController : MonoBehaviour
 			}
 		}
 		
-		// If we are using an invert y-axis, the axis is flipped
-		if (invertYAxis)
-		{
-			inputVertical *= -1;
-		}
-		
 		// Keep firing while inside the firing zone
 		if (transform.position.y >= 3500f && transform.position.y <= 9000)
 		{
@@ -207,7 +201,8 @@ public class PlayerController : MonoBehaviour
 	
 	void Movement ()
 	{
-		Vector3 movement = new Vector3 (inputHorizontal, inputVertical, 0.0f);
+		// If we are using an invert y-axis, the axis is flipped; the kept input itself stays as read
+		Vector3 movement = new Vector3 (inputHorizontal, invertYAxis ? -inputVertical : inputVertical, 0.0f);
 		if (stationary)
 		{
 			// Stationary mode only rotates the drone; input scaled by speed and tilt becomes pitch
@@ -292,11 +287,15 @@ public class PlayerController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Can run several frames in a row while state is GamePlay; each call adds the current run to
-	/// the saved totals again.
+	/// Ends the run once: a second call before the next run (another trigger or check in the same
+	/// frame) adds nothing to the saved totals.
 	/// </summary>
 	void Destruction()
 	{
+		if (GameController.gameState != GameStates.GamePlay)
+		{
+			return;
+		}
 		rigid.velocity = new Vector3(0, 0, 0);
 		// Play explosion audio		
 		audioSrc.clip = audioExplosion;

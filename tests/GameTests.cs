@@ -193,6 +193,13 @@ public class GameTests
 		Frames(10);
 		Assert.True(player.position.x < -5);
 		Assert.True(player.position.y < 19);
+		// With invertYAxis the kept input holds while the wrist is too near
+		controller.invertYAxis = true;
+		Frames(1);
+		Kinect.KinectSensor.person[Kinect.JointType.WristRight] = new Kinect.CameraSpacePoint { Z = 1.2f };
+		float y = player.position.y;
+		Frames(10);
+		Assert.True(player.position.y > y + 3);
 	}
 
 	[Fact]
