@@ -19,8 +19,8 @@ public class CameraSwing : MonoBehaviour
 	// Frame update
 	void Update () 
 	{
-		Vector3 rot = player.transform.position;
-		tr.position = new Vector3(rot.x, rot.y + height, rot.z + distance);
+		Vector3 pos = player.transform.position;
+		tr.position = new Vector3(pos.x, pos.y + height, pos.z + distance);
 		tr.rotation = player.transform.rotation;
 	}
 }

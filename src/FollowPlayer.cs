@@ -14,8 +14,8 @@ public class FollowPlayer : MonoBehaviour
 	// Frame update
 	void Update () 
 	{
-		Vector3 playerRot = player.transform.position;
+		Vector3 playerPos = player.transform.position;
 		// Follows only the player's x; y and z stay where placed.
-		tr.position = new Vector3(playerRot.x, tr.position.y, tr.position.z);
+		tr.position = new Vector3(playerPos.x, tr.position.y, tr.position.z);
 	}
 }

@@ -44,9 +44,9 @@ public class LargeAsteroid : MonoBehaviour
 	// Frame update
 	void Update ()
 	{
-		Vector3 rot = rigid.position;
+		Vector3 pos = rigid.position;
 		// Removed once more than sizeLength behind the player on z.
-		if (rot.z < player.transform.position.z - sizeLength)
+		if (pos.z < player.transform.position.z - sizeLength)
 			Destroy(this.gameObject);
 		if (GameController.gameState != GameStates.GamePlay)
 			Destroy(this.gameObject);

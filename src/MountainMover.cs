@@ -33,9 +33,9 @@ public class MountainMover : MonoBehaviour
 	// Frame update
 	void Update ()
 	{
-		Vector3 rot = rigid.position;
+		Vector3 pos = rigid.position;
 		// Checked against world z minus sizeLength, not the player's z as asteroids use.
-		if (rot.z < -sizeLength)
+		if (pos.z < -sizeLength)
 			Destroy(this.gameObject);
 		// Height is forced to -5 every frame, overriding any y drift from physics.
 		tr.position = new Vector3(tr.position.x, -5, tr.position.z);

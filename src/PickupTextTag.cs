@@ -16,8 +16,8 @@ public class PickupTextTag : MonoBehaviour
 	// Frame update, Tag always faces player
 	void Update ()
 	{
-		Vector3 playerRot = player.transform.position;
+		Vector3 playerPos = player.transform.position;
 		// Turns the tag's z axis toward the player every frame; needs an object named "Player".
-		tr.LookAt(playerRot);
+		tr.LookAt(playerPos);
 	}
 }
