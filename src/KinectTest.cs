@@ -1,4 +1,5 @@
 using UnityEngine;
+using Kinect = Windows.Kinect;
 
 public class KinectTest : MonoBehaviour 
 {
@@ -20,9 +21,9 @@ public class KinectTest : MonoBehaviour
 	void Update () 
 	{
 		if (GameController.kinectActive == true) {
-			// Only runs while kinectActive is set; reads joint 7 from BodySourceView, scaled by
+			// Only runs while kinectActive is set; reads the left hand from BodySourceView, scaled by
 			// multi.
-			Vector3 startPos = BodySourceView.jointObj[7].position * multi;
+			Vector3 startPos = BodySourceView.jointObj[(int)Kinect.JointType.HandLeft].position * multi;
 		
 			// The factor is clamped to 1; at smoothing 20 and 60 fps, a third of the gap closes
 			// each frame.
