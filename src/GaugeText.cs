@@ -30,10 +30,10 @@ public class GaugeText : MonoBehaviour
 		// cast truncates, so 99.7 shows 99.
 		if (gameObject.name == "Text_Fuel") {
 			float pFuel = GameController.playerFuel;
-			txt.text = "FUEL " + (int)pFuel + string.Empty;
+			txt.text = "FUEL " + (int)pFuel;
 		} else if (gameObject.name == "Text_Oxygen") {
 			float pOxygen = GameController.playerOxygen;
-			txt.text = "OXYGEN " + (int)pOxygen + string.Empty;
+			txt.text = "OXYGEN " + (int)pOxygen;
 		}
 	}
 }

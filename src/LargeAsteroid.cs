@@ -28,10 +28,7 @@ public class LargeAsteroid : MonoBehaviour
 		expTime = maxExpTime;
 		// Uniform scale from half to full maxSize, 2.5 to 5 with the default.
 		size = Random.Range((maxSize/2), maxSize);
-		float sizeX = 1;
-		float sizeY = 1;
-		float sizeZ = 1;
-		tr.localScale = new Vector3(size*sizeX, size*sizeY, size*sizeZ);
+		tr.localScale = new Vector3(size, size, size);
 		Renderer rend = GetComponent<Renderer>();
 		// Bounds are read after scaling, so the despawn margin grows with size: four times the z
 		// extent.
@@ -77,7 +74,7 @@ public class LargeAsteroid : MonoBehaviour
 	{
 		GameObject o_Col = collision.gameObject;
 		// Bullets and ramming both count as a kill and award score, count and minerals.
-		if (o_Col.tag == "Bullet" || o_Col.gameObject.name == "Player")
+		if (o_Col.tag == "Bullet" || o_Col.name == "Player")
 			Explode();
 	}
 }

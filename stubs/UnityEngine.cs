@@ -181,8 +181,6 @@ namespace UnityEngine
 			Engine.scene.Add(this);
 		}
 
-		public GameObject gameObject => this;
-
 		public T GetComponent<T> () => components.OfType<T>().FirstOrDefault();
 
 		// A RectTransform replaces the transform
